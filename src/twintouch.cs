@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class twintouch : MonoBehaviour {
+	void Start () {
+	}
+	
+	void Update () {
+		  // Logs the total touch count once per active touch, each frame.
+		  foreach (Touch touch in Input.touches) {
+		  int temper=Input.touchCount;
+		 
+		Debug.Log(temper);
+		
+		  }
+	}
+}
