@@ -318,7 +318,7 @@ public bool ads_instant;
 				
 				
 				
-				
+				Time.timeScale = 1;
 				Application.LoadLevel(1);
 			}
 			

@@ -18,7 +18,7 @@ public class scaleTexture : MonoBehaviour {
      }
      
  
-     void start() {
+     void Start() {
          xval = myGUITexture.pixelInset.x;
          yval = myGUITexture.pixelInset.y;
          widthVal = myGUITexture.pixelInset.width;
