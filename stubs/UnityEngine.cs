@@ -451,7 +451,7 @@ namespace UnityEngine
 			foreach (var b in Scripts(true)) if (!b.started) { b.started = true; Send(b, "Start"); }
 			if (events != null) events();
 			foreach (var b in Scripts(true)) Send(b, "Update");
-			foreach (var c in coroutines.ToList()) if (!(c.Value.Current is WWW) || ((WWW)c.Value.Current).isDone) Step(c);
+			foreach (var c in coroutines.ToList()) Step(c);
 			GUI.matrix = Matrix4x4.identity;
 			GUI.drawn.Clear();
 			foreach (var b in Scripts(true)) Send(b, "OnGUI");

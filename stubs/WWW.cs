@@ -1,6 +1,7 @@
-// Stand-in for the engine's WWW: a plain HTTP GET, done when it is made. The environment variable WWW_PROXY
-// (an HTTP proxy address) points it at this machine, so that the host named in the code reaches the stand-in
-// ad server (stubs/adserver). A request that fails leaves text empty and error set, as the engine does.
+// Stand-in for the engine's WWW: a plain HTTP GET, done when it is made, so a coroutine that yields it goes on
+// the next frame. The environment variable WWW_PROXY (an HTTP proxy address) points it at this machine, so that
+// the host named in the code reaches the stand-in ad server (stubs/adserver). A request that fails leaves text
+// empty and error set, as the engine does.
 using System;
 using System.Net;
 using System.Net.Http;
@@ -14,7 +15,6 @@ namespace UnityEngine
 			UseProxy = Environment.GetEnvironmentVariable("WWW_PROXY") != null }) { Timeout = TimeSpan.FromSeconds(10) };
 		byte[] bytes = new byte[0];
 		public string error;
-		public bool isDone { get { return true; } }
 		public string text { get { return System.Text.Encoding.UTF8.GetString(bytes); } }
 
 		public WWW(string url)
