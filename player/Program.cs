@@ -48,7 +48,7 @@ static class Program
 			case "touch":
 				if (w.Length % 3 != 1) throw new FormatException();
 				Input.touches = Enumerable.Range(0, w.Length / 3).Select(i => new Touch {
-					phase = Enum.Parse<TouchPhase>(w[3 * i + 1]),
+					phase = Enum.Parse<TouchPhase>(w[3 * i + 1]), fingerId = i,
 					position = new Vector2(Number(w[3 * i + 2]), Number(w[3 * i + 3])) }).ToArray();
 				Run(null);
 				break;

@@ -14,6 +14,7 @@ public class guiSteer : MonoBehaviour
 	float native_height = 800;
 	bool rotating;
 	float initialMouseAngle;
+	int steerFinger;
 	public float rotateAngle;
 	public float SrotateAngle;
 	public float steertouch;
@@ -72,8 +73,9 @@ public class guiSteer : MonoBehaviour
 						// finger.
 						initialMouseAngle = Mathf.Atan2(delta.y,delta.x) - (angle * Mathf.Deg2Rad);
 						rotating = true;
+						steerFinger = t.fingerId;
 				} //end rect contain
-		} else if (t.phase == TouchPhase.Moved & rotating) {
+		} else if (t.phase == TouchPhase.Moved & rotating & t.fingerId == steerFinger) {
 				var delta = pos - pivot;
 				angle = (Mathf.Atan2(delta.y, delta.x) - initialMouseAngle) * Mathf.Rad2Deg;
 				SrotateAngle = angle / 60 ;
@@ -84,7 +86,7 @@ public class guiSteer : MonoBehaviour
 					jangle = angle;
 					rotateAngle = jangle / 60  ;
 					}
-		} else if (t.phase == TouchPhase.Ended) {
+		} else if (t.phase == TouchPhase.Ended & t.fingerId == steerFinger) {
 								rotating = false;
 								angle = 0;
 								jangle = 0 ;

@@ -44,9 +44,10 @@ public class houseadnew : MonoBehaviour
 		print (" load" + "http://adserver.example/md.request.php?s=" + bannerid + "&o=YOUR_DEVICE_ID&rt=android_app&u=Mozilla&o2=null&t=0&connection_type=null&listads=&c.mraid=1&sdk=banner&u_wv=MozillaAndroid");
 		WWW www = new WWW("http://adserver.example/md.request.php?s=" + bannerid + "&o=YOUR_DEVICE_ID&rt=android_app&u=Mozilla&o2=null&t=0&connection_type=null&listads=&c.mraid=1&sdk=banner&u_wv=MozillaAndroid");
 		yield return www;
-		// The response is split on "-vg-": part 1 is the click URL and part 2 the image URL, so
-		// fewer than three parts throws here.
+		// The response is split on "-vg-": part 1 is the click URL and part 2 the image URL; a failed
+		// request or fewer than three parts leaves no banner.
 		string[] arr = www.text.Split(new string[] {"-vg-"}, System.StringSplitOptions.None);
+		if (arr.Length < 3) yield break;
 		bannerurl = arr[1].ToString();
 		www = new WWW(arr[2].ToString());
 		bannerimg = new Texture2D(300, 250, TextureFormat.RGB24, false);

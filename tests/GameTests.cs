@@ -79,8 +79,8 @@ public class GameTests
 		string output = player.Play(Track1 + "; wait 21; look");
 		Assert.Contains("gui: texture timerLevelBG", Player.LastLook(output));
 		Assert.Equal(1, Player.Count(output, "AdMob: LoadInterstitialAd"));
-		// With no ad server the house ad's own code throws; the engine logs it and the game goes on.
-		Assert.Contains("IndexOutOfRangeException", output);
+		// With no ad server the house ad shows no banner and the game goes on.
+		Assert.DoesNotContain("Exception", output);
 	}
 
 	[Fact]
@@ -111,6 +111,10 @@ public class GameTests
 		Assert.Contains("turned 45", held);
 		Assert.Contains("RaceCarPlayer: renderer at (0 0 0) heading 74.3", held);
 		Assert.Contains("gui: texture texture [56 56 128 128]\n", Player.LastLook(output));
+
+		// Lifting a pedal finger leaves the wheel to the finger that holds it.
+		output = player.Play(Track1 + "; touch Began 120 184 Stationary 1150 100; touch Stationary 120 184 Ended 1150 100; touch Moved 165 165; look");
+		Assert.Contains("gui: texture texture [56 56 128 128] turned 45", output);
 	}
 
 	[Fact]
