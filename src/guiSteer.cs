@@ -54,9 +54,7 @@ public class guiSteer : MonoBehaviour
 		foreach (var t in Input.touches) {
 	
 		
-			var touches = Input.touchCount;
-
-			steertouch = touches;
+			steertouch = Input.touchCount;
 		
 			var pos = new Vector2(t.position.x, t.position.y);
 			// Touch y counts from the bottom, GUI y from the top; the flip lets rect and pivot

@@ -7,9 +7,7 @@ public class twintouch : MonoBehaviour {
 	void Update () {
 		  // Logs the total touch count once per active touch, each frame.
 		  foreach (Touch touch in Input.touches) {
-		  int temper=Input.touchCount;
-		 
-		Debug.Log(temper);
+		Debug.Log(Input.touchCount);
 		
 		  }
 	}
