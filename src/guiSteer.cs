@@ -4,7 +4,7 @@ public class guiSteer : MonoBehaviour
 {
 	public Texture2D texture;
 
-	float jangle;
+	float drawnAngle;
 	float angle;
 	Rect rect;
 	Vector2 pivot;
@@ -81,13 +81,13 @@ public class guiSteer : MonoBehaviour
 				// leaves the last value.
 				if (SrotateAngle < 1 && SrotateAngle > -1) 
 					{
-					jangle = angle;
-					rotateAngle = jangle / 60  ;
+					drawnAngle = angle;
+					rotateAngle = drawnAngle / 60  ;
 					}
 		} else if (t.phase == TouchPhase.Ended & t.fingerId == steerFinger) {
 								rotating = false;
 								angle = 0;
-								jangle = 0 ;
+								drawnAngle = 0 ;
 								rotateAngle = 0  ;
 		}
 		
@@ -114,7 +114,7 @@ public class guiSteer : MonoBehaviour
 		angle = Mathf.Clamp(angle, -360, 360);
 		Matrix4x4 oldMatrix = GUI.matrix;
 		
-		GUIUtility.RotateAroundPivot(jangle, pivot);
+		GUIUtility.RotateAroundPivot(drawnAngle, pivot);
 		GUI.DrawTexture(rect, texture);
 		
 		// Restoring the matrix keeps later GUI drawing unrotated.
