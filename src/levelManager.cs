@@ -51,7 +51,7 @@ int score=1000;
 public int seconds=20;
 private int minutes;
 private int sec;
-private int secj;
+private int lastSec;
 public int touchCountLife=15;
 private int seconder;
 public GameObject hideA;
@@ -83,7 +83,7 @@ public bool ads_instant;
 		}
 		
 	   sec   = (int)Time.time;
-	   secj=sec;
+	   lastSec=sec;
 	}
 	
 	void Update() {
@@ -91,9 +91,9 @@ public bool ads_instant;
 		sec   = (int)Time.time;
 		// Ticks only when the whole-second count is one past the last tick, and stops at zero or
 		// once cleared. Time.time going from 5.9 to 6.0 drops seconds by one.
-		if(sec==secj+1 && seconds>=1 && success==0){
+		if(sec==lastSec+1 && seconds>=1 && success==0){
 			seconds=seconds-1;
-			secj=sec;	
+			lastSec=sec;	
 		}
 		
 		if((seconds<=0||touchCountLife<=0) ){
