@@ -64,9 +64,9 @@ public class introScreener : MonoBehaviour
                // The buttons are found by the name of the collider hit by the UI camera ray, so
                // renaming a scene object breaks its button.
                if(hit.transform.name == "play_btn") {
-                    // scoreScreenShow must run before change_screen, since change_screen reads
+                    // showScreen must run before change_screen, since change_screen reads
                     // screenA and screenC to choose which sprites to show.
-                    scoreScreenShow(3);
+                    showScreen(3);
                     change_screen();
                  } 
 
@@ -107,7 +107,7 @@ public class introScreener : MonoBehaviour
 				// On the track picker the quit button shows the back sprite, so here it returns to
 				// the main screen instead of quitting.
 				if(hit.transform.name == "quit_btn") {
-					scoreScreenShow(1);
+					showScreen(1);
                     change_screen();
 				}
 				
@@ -578,7 +578,7 @@ public class introScreener : MonoBehaviour
     /// the main screen, 2 uses camB and 3 is the track picker; any other value leaves the state
     /// unchanged.
     /// </summary>
-    void scoreScreenShow(int b) {
+    void showScreen(int b) {
 
         if(b == 1) {
             screenA = 1;
